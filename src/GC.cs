@@ -287,7 +287,7 @@ public class GC : MonoBehaviour {
             }
             awardedThree = true;
         }
-        if (PlayerPrefs.GetString("CompletedMission") == "False")
+        if (PlayerPrefs.GetString("CompletedMission") != "True")
         {
             for (int i = 0; i < Application.levelCount - 3; i++)
             {
