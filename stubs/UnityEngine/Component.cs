@@ -25,18 +25,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool on = true;
-
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                bool was = on;
-                on = value;
-                if (!was && value && gameObject.inScene && gameObject.activeInHierarchy) Host.Send(this, "OnEnable");
-            }
-        }
+        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour
