@@ -105,7 +105,7 @@ public static class Program
             foreach (var row in rows) s.Append("  ").Append(row).Append('\n');
         }
         foreach (var label in UnityEngine.Object.FindObjectsOfType<UILabel>()) s.Append(label.gameObject.name).Append(": ").Append(label.text).Append('\n');
-        foreach (var sprite in UnityEngine.Object.FindObjectsOfType<UISprite>().Where(x => x.alpha > 0)) s.Append(sprite.gameObject.name).Append(": [").Append(sprite.spriteName).Append("]\n");
+        foreach (var sprite in UnityEngine.Object.FindObjectsOfType<UISprite>().Where(x => x.alpha > 0)) s.Append(sprite.gameObject.name).Append(": [").Append(sprite.spriteName).Append(sprite.width > 0 ? " " + sprite.width + "x" + sprite.height : "").Append("]\n");
         foreach (var drawn in Host.Drawn)
             s.Append("gui: ").Append(drawn.Text != null ? "\"" + drawn.Text + "\"" : drawn.Texture).Append(drawn.Color.a < 1 ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:F2})", drawn.Color.a) : "").Append('\n');
         return s.ToString();

@@ -71,7 +71,7 @@ namespace UnityEngine
     // Alive while it plays: for its duration, or until stopped when it loops. It plays on creation.
     public sealed class ParticleSystem : Component
     {
-        public float duration = 1;
+        const float duration = 1;
         public bool loop;
         public bool enableEmission = true;
         bool playing;
@@ -92,7 +92,7 @@ namespace UnityEngine
             foreach (var p in Family(withChildren)) p.playing = false;
         }
 
-        public bool IsAlive(bool withChildren) => Family(withChildren).Any(p => p.playing && (p.loop || Time.time < p.startTime + p.duration));
+        public bool IsAlive(bool withChildren) => Family(withChildren).Any(p => p.playing && (p.loop || Time.time < p.startTime + duration));
 
         ParticleSystem[] Family(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
     }
