@@ -313,6 +313,10 @@ public class Cube : MonoBehaviour {
             else{
                 GC.gameObject.GetComponent<GC>().cubesChecked = 0;
                 GC.gameObject.GetComponent<GC>().eraseSum = 0;
+                cubes = GameObject.FindGameObjectsWithTag("Cube");
+                for (int i = 0; i < cubes.Length; i++) {
+                    cubes[i].gameObject.GetComponent<Cube>().unclicked = false ;
+                }
                 print("Found nothing");
             }
         }
@@ -713,6 +717,7 @@ public class Cube : MonoBehaviour {
     
     private void CompletionCheck(){
         allClicked = true;
+        endCubeNext = false;
         cubes = GameObject.FindGameObjectsWithTag("Cube");
         for (int i = 0; i < cubes.Length; i++){
             if(!cubes[i].GetComponent<Cube>().startCube && !cubes[i].GetComponent<Cube>().endCube && !cubes[i].GetComponent<Cube>().blocker && !cubes[i].GetComponent<Cube>().twister && !cubes[i].GetComponent<Cube>().flipped){
@@ -765,7 +770,7 @@ public class Cube : MonoBehaviour {
             GC.GetComponent<GC>().levelComplete = true;
             GameObject.Find("Follower").GetComponent<Follower>().particleSystem.Stop();
         }
-        else if (!allClicked ){
+        else {
             GC.GetComponent<GC>().cubesChecked = 0;
             ClickFixOff();
         }

@@ -284,9 +284,27 @@ public class DungeonMenuscriptBackUp : MonoBehaviour
                 GUI.DrawTexture(new Rect(Screen.width * 0.1f, Screen.height * 0.4f,
                        Screen.width * 0.4f, Screen.height * 0.2f),
                        medium, ScaleMode.ScaleToFit);
+                if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height * 0.4f,
+                       Screen.width * 0.4f, Screen.height * 0.2f),
+                       dummy, dummyStyle))
+                {
+                    diffSelect = false;
+                    sevenFive = true;
+                    RollGrid();
+                    audio.Play(); 
+                }
                 GUI.DrawTexture(new Rect(Screen.width * 0.53f, Screen.height * 0.4f,
                        Screen.width * 0.4f, Screen.height * 0.2f),
-                       medium, ScaleMode.ScaleToFit);
+                       hard, ScaleMode.ScaleToFit);
+                if (GUI.Button(new Rect(Screen.width * 0.53f, Screen.height * 0.4f,
+                       Screen.width * 0.4f, Screen.height * 0.2f),
+                       dummy, dummyStyle))
+                {
+                    diffSelect = false;
+                    eightFive = true;
+                    RollGrid();
+                    audio.Play(); 
+                }
             }
             else if (fourThree)
             {

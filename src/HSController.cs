@@ -66,11 +66,11 @@ public class HSController : MonoBehaviour
         {
 
 
-            string[] textlist = hs_get.text.Split(new string[] { "\n", "\t" }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] textlist = hs_get.text.Split(new string[] { "\n", "\t" }, System.StringSplitOptions.None);
             string[] Names = new string[Mathf.FloorToInt((float)(textlist.Length / 2))];
             string[] Scores = new string[Names.Length];
 
-            for (int i = 0; i < textlist.Length; i++)
+            for (int i = 0; i < Names.Length * 2; i++)
             {
                 print(textlist[i]);
                 //This is how your scores are displayed. I made it with Names and scores listed like this:
@@ -118,7 +118,7 @@ public class HSController : MonoBehaviour
     IEnumerator GrabRank(string name)
     {
 
-        WWW RankGrabAttempt = new WWW(topscoresURL + "name" + WWW.EscapeURL(name));
+        WWW RankGrabAttempt = new WWW(topscoresURL + "?name=" + WWW.EscapeURL(name));
         yield return RankGrabAttempt;
 
         if (RankGrabAttempt.error == null)

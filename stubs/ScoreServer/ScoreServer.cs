@@ -1,5 +1,5 @@
 // Stand-in for the game's PHP high-score server: serves http://127.0.0.1:PORT/ until stopped, in memory.
-//   addscore.php?name=N&score=S&hash=H   keeps S as N's score (a post without a name is refused)
+//   addscore.php?name=N&score=S&hash=H   keeps S as N's score (N may be empty; a post without it is refused)
 //   display.php                          the ten best as "name\tscore\n" lines, best first
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ public static class ScoreServer
             var query = context.Request.QueryString;
             string page = context.Request.Url.AbsolutePath.TrimStart('/'), answer = "";
             Console.WriteLine(page + " " + context.Request.Url.Query);
-            if (page == "addscore.php" && !string.IsNullOrEmpty(query["name"]) && int.TryParse(query["score"], out int score))
+            if (page == "addscore.php" && query["name"] != null && int.TryParse(query["score"], out int score))
                 scores[query["name"]] = score;
             else if (page == "display.php")
                 answer = string.Concat(scores.OrderByDescending(s => s.Value).Take(10).Select(s => s.Key + "\t" + s.Value + "\n"));

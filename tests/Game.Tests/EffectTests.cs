@@ -92,6 +92,23 @@ public class EffectTests : GameTest
     }
 
     [Fact]
+    public void TheOlderMenusMediumAndHardTilesOpenTheirGrids()
+    {
+        Host.Reset(1280, 720, RuntimePlatform.Android, () => { }, Scenes.Level1, () => { }, OldMenu, Scenes.LevelSelect);
+        Load(3);
+        Click(0.3f, 0.7f);
+        Assert.Contains(Host.Drawn, d => d.Texture == "hard");
+        Click(0.3f, 0.5f);
+        Assert.DoesNotContain(Host.Drawn, d => d.Texture == "beginner");
+        Assert.Contains(Host.Drawn, d => d.Texture == "medium");
+        Assert.Contains(Host.Drawn, d => d.Text == "1");
+        Run("key Escape");
+        Click(0.7f, 0.5f);
+        Assert.DoesNotContain(Host.Drawn, d => d.Texture == "beginner");
+        Assert.Contains(Host.Drawn, d => d.Texture == "hard");
+    }
+
+    [Fact]
     public void TheOlderMenuStepsBackByButtonOrEscapeAndQuitsFromItsMainPage()
     {
         Host.Reset(1280, 720, RuntimePlatform.Android, () => { }, Scenes.Level1, () => { }, OldMenu, Scenes.LevelSelect);

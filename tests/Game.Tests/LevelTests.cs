@@ -43,6 +43,16 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void AnUndoTapOffThePathLeavesNoMarkThatStopsALaterUndo()
+    {
+        Levels(1, new[] { "S.D.", "...." });
+        Load(1);
+        Run("tap 2 0", "tap 3 -1", "tap 1 0", "tap 2 0", "tap 0 0");
+        Assert.False(Tile(1, 0).flipped || Tile(2, 0).flipped);
+        Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("Follower").transform.position);
+    }
+
+    [Fact]
     public void TheTeleporterPairCarriesThePath()
     {
         Load(2);

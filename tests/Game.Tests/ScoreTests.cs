@@ -24,15 +24,16 @@ public class ScoreTests : GameTest
         var url = Serve();
         new WWW(url + "addscore.php?name=bob&score=2&hash=x");
         new WWW(url + "addscore.php?name=cy&score=9&hash=x");
+        new WWW(url + "addscore.php?name=&score=1&hash=x");
         Scenes.ScoresUrl = url;
         PlayerPrefs.SetString("PlayerName", "ann");
         Load(2);
         SolveLevel2();
-        Assert.Equal("cy\t9\nann\t3\nbob\t2\n", new WWW(url + "display.php?").text);
+        Assert.Equal("cy\t9\nann\t3\nbob\t2\n\t1\n", new WWW(url + "display.php?").text);
         Load(5);
         Run("press Menu", "press Scores", "wait 1");
-        Assert.Equal(new[] { "cy", "9", "ann", "3", "bob", "2", "N/A", "0" },
-            new[] { Label("Name0"), Label("Number0"), Label("Name1"), Label("Number1"), Label("Name2"), Label("Number2"), Label("Name3"), Label("Number3") });
+        Assert.Equal(new[] { "cy", "9", "ann", "3", "bob", "2", "", "1", "N/A", "0" },
+            new[] { Label("Name0"), Label("Number0"), Label("Name1"), Label("Number1"), Label("Name2"), Label("Number2"), Label("Name3"), Label("Number3"), Label("Name4"), Label("Number4") });
         Assert.Equal(new[] { "2.", "ann", "3" }, new[] { Label("RankEntryYou"), Label("NameEntryYou"), Label("NumberEntryYou") });
     }
 
