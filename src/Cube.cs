@@ -22,7 +22,7 @@ public class Cube : MonoBehaviour {
     public int cubePosition;
     public GameObject[] cubes;
 
-    public Vector3 newPosition = new Vector3(0, 0, 0);
+    public Vector3 newPosition = Vector3.zero;
     float lerpPosition;
     public float lerpTime;
     public bool lerping;
@@ -412,7 +412,7 @@ public class Cube : MonoBehaviour {
     }
     
     // Row flip
-    public void RowFlip (Vector3 directionn){
+    public void RowFlip (Vector3 direction){
         if (GC.gameObject.GetComponent<GC>().targetPosition > GC.gameObject.GetComponent<GC>().position ){
             if (teleporter && !flipped ){
                 GC.GetComponent<GC>().moves ++;
@@ -443,8 +443,8 @@ public class Cube : MonoBehaviour {
                    cubePosition = GC.gameObject.GetComponent<GC>().position  ;
                    // Check my nearest neighbors and call their RowFlips
                    RaycastHit hit;
-                    if (Physics.Raycast(new Ray (transform.position ,directionn), out hit )){
-                        hit.collider .gameObject.GetComponent<Cube>().RowFlip(directionn );
+                    if (Physics.Raycast(new Ray (transform.position ,direction), out hit )){
+                        hit.collider .gameObject.GetComponent<Cube>().RowFlip(direction );
                     }
                     else{
                        ClickFixOn ();
@@ -453,8 +453,8 @@ public class Cube : MonoBehaviour {
             }
             else if (startCube || flipped   ){
                    RaycastHit hit;
-                    if (Physics.Raycast(new Ray (transform.position ,directionn), out hit )){
-                        hit.collider .gameObject.GetComponent<Cube>().RowFlip(directionn );
+                    if (Physics.Raycast(new Ray (transform.position ,direction), out hit )){
+                        hit.collider .gameObject.GetComponent<Cube>().RowFlip(direction );
                     }
                     else{
                        ClickFixOn ();
@@ -491,8 +491,7 @@ public class Cube : MonoBehaviour {
         // set targetPosition to position
         GC.GetComponent<GC>().targetPosition = GC.GetComponent<GC>().position;
         // set all cubes to unclickable
-        GameObject temp = GameObject.FindWithTag("InMenu");
-            temp.GetComponent<IngameMenu>().CountTiles();
+        GameObject.FindWithTag("InMenu").GetComponent<IngameMenu>().CountTiles();
         cubes = GameObject.FindGameObjectsWithTag("Cube");
             for (int i = 0; i < cubes.Length; i++) {
                 cubes[i].gameObject.GetComponent<Cube>().SetUnclickable();
@@ -637,8 +636,7 @@ public class Cube : MonoBehaviour {
         }
         else {
         GC.GetComponent<GC>().targetPosition = GC.GetComponent<GC>().position ;
-        GameObject temp = GameObject.FindWithTag("InMenu");
-            temp.GetComponent<IngameMenu>().CountTiles();
+        GameObject.FindWithTag("InMenu").GetComponent<IngameMenu>().CountTiles();
         // set follower position to my posistion for swaping
         GameObject.Find("Follower").transform.position = transform.position;
         cubes = GameObject.FindGameObjectsWithTag("Cube");
@@ -753,8 +751,7 @@ public class Cube : MonoBehaviour {
             }
             flipped = true;
             // update ingame menu
-            GameObject temp = GameObject.FindWithTag("InMenu");
-            temp.GetComponent<IngameMenu>().CountTiles();
+            GameObject.FindWithTag("InMenu").GetComponent<IngameMenu>().CountTiles();
             
             renderer.material.color = currentColor;
             winEffects = true;
@@ -792,8 +789,7 @@ public class Cube : MonoBehaviour {
             }
             flipped = true;
             // update ingame menu
-            GameObject temp = GameObject.FindWithTag("InMenu");
-            temp.GetComponent<IngameMenu>().CountTiles();
+            GameObject.FindWithTag("InMenu").GetComponent<IngameMenu>().CountTiles();
             
             renderer.material.color = currentColor;
             winEffects = true;
