@@ -67,7 +67,7 @@ public class HSController : MonoBehaviour
 
 
             string[] textlist = hs_get.text.Split(new string[] { "\n", "\t" }, System.StringSplitOptions.None);
-            string[] Names = new string[Mathf.FloorToInt((float)(textlist.Length / 2))];
+            string[] Names = new string[Mathf.FloorToInt(textlist.Length / 2)];
             string[] Scores = new string[Names.Length];
 
             for (int i = 0; i < Names.Length * 2; i++)
@@ -80,12 +80,12 @@ public class HSController : MonoBehaviour
 
                 if (i % 2 == 0)
                 {
-                    Names[Mathf.FloorToInt((float)(i / 2))] = textlist[i];
+                    Names[Mathf.FloorToInt(i / 2)] = textlist[i];
                 }
 
                 else
                 {
-                    Scores[Mathf.FloorToInt((float)(i / 2))] = textlist[i];
+                    Scores[Mathf.FloorToInt(i / 2)] = textlist[i];
                 }
             }
 
@@ -163,9 +163,7 @@ public class HSController : MonoBehaviour
 
     GameObject[] FindObsWithTag(string tag)
     {
-        GameObject[] objs = GameObject.FindGameObjectsWithTag(tag).OrderBy(go => go.name).ToArray();
-
-        return objs;
+        return GameObject.FindGameObjectsWithTag(tag).OrderBy(go => go.name).ToArray();
     }
     public void startStuff()
     {
