@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Dialogue : MonoBehaviour {
 
-    private Color alpha = new Color(1, 1, 1, 1);
+    private Color alpha = Color.white;
     public float showTime = 10;
     public float fadeTime = 8.5f;
     private float fadeSpeed = 0.75f;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DontDestroy : MonoBehaviour {
 
-    GameObject[] destroy;
+    GameObject[] musicObjects;
     public bool isOriginal;
 
 	void Start () {
@@ -20,13 +20,13 @@ public class DontDestroy : MonoBehaviour {
             isOriginal = true;
         }
         //This checks for all other objects tagged as "Music" and gets rid of if Duplicates are found
-        destroy = GameObject.FindGameObjectsWithTag("Music");
+        musicObjects = GameObject.FindGameObjectsWithTag("Music");
 
-        for (int i = 0; i < destroy.Length; i++)
+        for (int i = 0; i < musicObjects.Length; i++)
         {
-            if (destroy[i].gameObject.GetComponent<DontDestroy>().isOriginal != true)
+            if (musicObjects[i].gameObject.GetComponent<DontDestroy>().isOriginal != true)
             {
-                Destroy(destroy[i]);
+                Destroy(musicObjects[i]);
             }
         }
     }

@@ -12,7 +12,7 @@ public class DungeonMenuscript : MonoBehaviour
 
         GetComponent<SwitchPanel>().OnClick();
 
-        Instantiate(starEffects, new Vector3(0f, 0f, 0f), transform.rotation);
+        Instantiate(starEffects, Vector3.zero, transform.rotation);
 
         GameObject[] allCloned = GameObject.FindGameObjectsWithTag("Cube");
 

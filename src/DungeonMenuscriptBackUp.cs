@@ -123,7 +123,7 @@ public class DungeonMenuscriptBackUp : MonoBehaviour
             GUI.color = new Color(1,1,1,0.5f);
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),
                 black, ScaleMode.StretchToFill);
-            GUI.color = new Color(1,1,1,1);
+            GUI.color = Color.white;
         }
         GUI.DrawTexture(new Rect(Screen.width * 0.01f, Screen.height * 0.82f, Screen.width * 0.09f, Screen.width * 0.09f),
         back, ScaleMode.ScaleToFit);
@@ -420,11 +420,11 @@ public class DungeonMenuscriptBackUp : MonoBehaviour
     void OnLevelWasLoaded()
     {
         introDone = true;
-        Instantiate(starEffects, new Vector3(0, 0, 0), transform.rotation);
-        GameObject[] obje = GameObject.FindGameObjectsWithTag("Cube");
-        for (int i = 0; i < obje.Length; i++)
+        Instantiate(starEffects, Vector3.zero, transform.rotation);
+        GameObject[] cubes = GameObject.FindGameObjectsWithTag("Cube");
+        for (int i = 0; i < cubes.Length; i++)
         {
-            Destroy(obje[i].gameObject);
+            Destroy(cubes[i].gameObject);
         }
     }
 }

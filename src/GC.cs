@@ -256,10 +256,10 @@ public class GC : MonoBehaviour {
 
     void AwardStar()
     {
-        int furtherstar = PlayerPrefs.GetInt("Level" + Application.loadedLevel.ToString() + "Star");
+        int savedStars = PlayerPrefs.GetInt("Level" + Application.loadedLevel.ToString() + "Star");
         if (moves > twoStar)
         {
-            if (furtherstar < 1)
+            if (savedStars < 1)
             {
                 PlayerPrefs.SetInt("Level" + Application.loadedLevel.ToString() + "Star", 1);
              
@@ -269,7 +269,7 @@ public class GC : MonoBehaviour {
         }
         else if (moves <= twoStar && moves > threeStar)
         {
-            if (furtherstar < 2)
+            if (savedStars < 2)
             {
                 PlayerPrefs.SetInt("Level" + Application.loadedLevel.ToString() + "Star", 2);
              
@@ -279,7 +279,7 @@ public class GC : MonoBehaviour {
         }
         else if (moves <= threeStar)
         {
-            if (furtherstar < 3)
+            if (savedStars < 3)
             {
                 PlayerPrefs.SetInt("Level" + Application.loadedLevel.ToString() + "Star", 3);
                

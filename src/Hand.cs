@@ -13,7 +13,7 @@ public class Hand : MonoBehaviour {
     public float waitTime;
     float waitStamp;
     bool faded = true;
-    Color alphaThing = new Color(1, 1, 1, 0);
+    Color handColor = new Color(1, 1, 1, 0);
 	void Start () {
         GameObject[] cube = GameObject.FindGameObjectsWithTag("Cube");
         for(int i = 0; i < cube.Length; i++){
@@ -36,7 +36,7 @@ public class Hand : MonoBehaviour {
         {
             running = false;
             faded = true;
-            alphaThing.a = 0;
+            handColor.a = 0;
             waitStamp = Time.time;
             lerpPosition = 0;
         }
@@ -55,7 +55,7 @@ public class Hand : MonoBehaviour {
     void OnGUI()
     {
         GUI.depth = -10;
-        GUI.color = alphaThing;
+        GUI.color = handColor;
         if (Input.touchCount == 0)
         {
             if (firstPanel.activeInHierarchy)
@@ -70,7 +70,7 @@ public class Hand : MonoBehaviour {
     void FadeIn()
     {
         lerpPosition += Time.deltaTime * 10 / runTime;
-        alphaThing.a = Mathf.Lerp(alphaThing.a, 1, lerpPosition);
+        handColor.a = Mathf.Lerp(handColor.a, 1, lerpPosition);
         if (lerpPosition >= 1)
         {
             faded = true;
@@ -91,13 +91,13 @@ public class Hand : MonoBehaviour {
         if (lerpPosition > 0.3f)
         {
             lerpPosition += Time.deltaTime * 7 / runTime;
-            alphaThing.a = Mathf.Lerp(1f, 0f, lerpPosition);
+            handColor.a = Mathf.Lerp(1f, 0f, lerpPosition);
         }
         position.x = Mathf.Lerp(position.x, endPositionX, Mathf.SmoothStep(0, 1, lerpPosition));
         if (lerpPosition >= 1)
         {
             lerpPosition = 0;            
-            alphaThing.a = 0;
+            handColor.a = 0;
             waitStamp = Time.time;
             running = false;
         }

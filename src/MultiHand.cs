@@ -24,7 +24,7 @@ public class MultiHand : MonoBehaviour {
     public float waitTime;
     float waitStamp;
     bool faded = true;
-    Color alphaThing = new Color(1, 1, 1, 0);
+    Color handColor = new Color(1, 1, 1, 0);
 	void Start () {
         GameObject[] cube = GameObject.FindGameObjectsWithTag("Cube");
         for (int i = 0; i < cube.Length; i++)
@@ -73,7 +73,7 @@ public class MultiHand : MonoBehaviour {
         {
             running = false;
             faded = true;
-            alphaThing.a = 0;
+            handColor.a = 0;
             waitStamp = Time.time;
             lerpPosition = 0;
         }
@@ -85,7 +85,7 @@ public class MultiHand : MonoBehaviour {
         }
         else if (!running && faded && (waitStamp + waitTime) < Time.time)
         {
-            alphaThing.a = 0;
+            handColor.a = 0;
             position.x = startX;
             position.y = startY;
             destination.x = stopOne.x;
@@ -96,7 +96,7 @@ public class MultiHand : MonoBehaviour {
     void OnGUI()
     {
         GUI.depth = 20;
-        GUI.color = alphaThing;
+        GUI.color = handColor;
         if (Input.touchCount == 0)
         {
             if (faded == false || running == true)
@@ -106,7 +106,7 @@ public class MultiHand : MonoBehaviour {
     void FadeIn()
     {
         lerpPosition += Time.deltaTime * 10 / fadeTime;
-        alphaThing.a = Mathf.Lerp(0, 1, lerpPosition);
+        handColor.a = Mathf.Lerp(0, 1, lerpPosition);
         if (lerpPosition >= 1)
         {
             faded = true;
@@ -128,7 +128,7 @@ public class MultiHand : MonoBehaviour {
         {
             if (reachedFour)
             {
-                alphaThing.a = Mathf.Lerp(1f, 0.0f, lerpPosition);
+                handColor.a = Mathf.Lerp(1f, 0.0f, lerpPosition);
             }
             lerpPosition += Time.deltaTime * 7 / runTime;
         }
